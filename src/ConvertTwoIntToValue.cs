@@ -56,11 +56,9 @@ namespace HutongGames.PlayMaker.Actions
 
 		void DoConvertTwoIntToValue()
 		{	
-			float x = (float)intVariable.Value;
-			float y = (float)intMax.Value;
 			// Float division means an intMax of zero yields infinity or NaN instead of throwing.
 			// For example, 30 and 120 give 0.25.
-			storeFloat.Value = (float) x/y;
+			storeFloat.Value = (float)intVariable.Value / intMax.Value;
 			// The text is built from the raw integers, such as "30/120".
 			storeString.Value = intVariable.Value +"/"+ intMax.Value;
 		}
